@@ -127,9 +127,9 @@ namespace Symbol
                         bAttribValue = new byte[dataLength];
                     }
 
-                    // The buffer address is stored as 32 bits at offset 24, which assumes 32-bit
-                    // pointers.
-                    Marshal.WriteInt32(ptrAttribStruct, 24, ptrAttribValue.ToInt32());
+                    // The whole buffer address is stored at offset 24; the driver writes the
+                    // array subtype at 28 after using it.
+                    Marshal.WriteIntPtr(ptrAttribStruct, 24, ptrAttribValue);
 
                     salResult = (Results)SCAN_RSMGetAttribute(iphScanner, AttribValueType, ptrAttribStruct);
                     if (salResult != Results.SUCCESS)
@@ -225,7 +225,7 @@ namespace Symbol
                         // unicode \0
 						Marshal.WriteByte(ptrAttribValue, dataLength-2, (byte)0);
 						Marshal.WriteByte(ptrAttribValue, dataLength-1, (byte)0);
-                        Marshal.WriteInt32(ptrAttribStruct, 24, ptrAttribValue.ToInt32());
+                        Marshal.WriteIntPtr(ptrAttribStruct, 24, ptrAttribValue);
 
                         break;
 
@@ -239,7 +239,7 @@ namespace Symbol
                         for (i = 0; i < dataLength; i++)
                             Marshal.WriteByte(ptrAttribValue, i, 0);
                         Marshal.Copy(bAttr, 0, ptrAttribValue, dataLength);
-                        Marshal.WriteInt32(ptrAttribStruct, 24, ptrAttribValue.ToInt32());
+                        Marshal.WriteIntPtr(ptrAttribStruct, 24, ptrAttribValue);
 
                         break;
 

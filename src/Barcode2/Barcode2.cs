@@ -98,9 +98,20 @@ namespace Symbol.Barcode2
         /// Events are raised through Invoke on these controls, so handlers run on the thread that
         /// owns the control's handle rather than on the scan or status worker thread.
         /// </summary>
-        private Control OnScanInvokeControl = new Control();    //used to make raised events thread safe
-        private Control OnStatusInvokeControl = new Control();  //used to make raised events thread safe
+        private Control OnScanInvokeControl = CreateInvokeControl();    //used to make raised events thread safe
+        private Control OnStatusInvokeControl = CreateInvokeControl();  //used to make raised events thread safe
         private object pLockDisableInProgressFlagAccess = new object();
+
+        /// <summary>
+        /// Invoke needs the control's window handle, so it is created with the control, on the
+        /// thread that makes the Barcode2.
+        /// </summary>
+        private static Control CreateInvokeControl()
+        {
+            Control xControl = new Control();
+            xControl.CreateControl();
+            return xControl;
+        }
         #endregion
 
         #region constructors

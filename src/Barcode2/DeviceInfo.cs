@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Symbol.Barcode2
 {
-    public class DeviceInfo
+    public partial class DeviceInfo
     {
         /// <summary>
         /// Set by Barcode2.DeviceInfo; forced to DOCCAP_1 when document capture is supported but
@@ -14,9 +14,15 @@ namespace Symbol.Barcode2
         private byte[] pHardwareVersion = new byte[2];
         private PInvokes PInvokes;
         private String pSerialNumber;
+        /// <summary>
+        /// All values are read once, here. GetDeviceInfo writes straight into the internal fields of
+        /// this object.
+        /// </summary>
         internal DeviceInfo(PInvokes aPInvoke)
         {
             PInvokes = aPInvoke;
+            // retrieve data from the reader.
+            PInvokes.GetDeviceInfo(this);
         }
 
         /// <summary>

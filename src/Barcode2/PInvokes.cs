@@ -440,7 +440,7 @@ namespace Symbol.Barcode2
 		}
 
 		[DllImport("SCNAPI32.dll")]
-		static extern Results SCAN_DeallocateBuffer_W(nint pScanBuffer);
+		internal static extern Results SCAN_DeallocateBuffer_W(nint pScanBuffer);
 		internal Results GetBufferedReads(nint hScanner,  nint lpBuffer,  ref uint lpdwBufferSize,  ref uint lpdwLabelCount)
 		{
 			Results res=Results.SUCCESS;
@@ -532,6 +532,102 @@ namespace Symbol.Barcode2
 
 		[DllImport("SCNAPI32.dll", EntryPoint="SCAN_GetDeviceInfo")]
 		static extern Results SCAN_GetDeviceInfo(nint hReader, nint pDevInfo);
+
+		[DllImport("SCNAPI32.dll")]
+		static extern Results SCAN_GetVersionRevision(byte[] lpRevision, uint dwSize);
+
+		[DllImport("SCNAPI32.dll")]
+		static extern uint SCAN_GetBuildType();
+
+		[DllImport("SCNAPI32.dll")]
+		static extern Results SCAN_GetFirmwareVersion(nint hReader, ref uint lpdwFirmwareVersion);
+
+		[DllImport("SCNAPI32.dll")]
+		static extern Results SCAN_GetHardwareVersion(nint hReader, byte[] lpVersion);
+
+		[DllImport("SCNAPI32.dll")]
+		static extern Results SCAN_GetDeviceTime(nint hReader, nint lpSystemTime);
+
+		/// <summary>
+		/// Hands back a UTF-16 string that the driver allocates; the caller frees it with
+		/// SCAN_DeallocateBuffer_W.
+		/// </summary>
+		[DllImport("SCNAPI32.dll")]
+		internal static extern Results SCAN_GetSerialNumber(nint hReader, out nint lpSerialNumber);
+
+		[DllImport("SCNAPI32.dll")]
+		static extern Results SCAN_GetSerialNumberBytes(nint hReader, nint lpBuffer, uint dwSize);
+
+		/// <summary>
+		/// Pinned by DeviceInfo while the driver writes the device time into it.
+		/// </summary>
+		internal SYSTEMTIME pDeviceTime = new SYSTEMTIME();
+
+		internal nint BarcodeHandle
+		{
+			get
+			{
+				return ipBarcodeHandle;
+			}
+		}
+
+		internal Results GetVersionRevision(out byte[] cRevision)
+		{
+			cRevision = new byte[5];
+			Results res = SCAN_GetVersionRevision(cRevision, (uint)cRevision.Length);
+			if(res!=0)
+			{
+				throw new OperationFailureException("SCAN_GetVersionRevision: "+this.Resource.GetString(res.ToString()),res);
+			}
+			return res;
+		}
+
+		internal uint GetBuildTypeWrapper()
+		{
+			return SCAN_GetBuildType();
+		}
+
+		internal Results GetFirmwareVersion(out uint uFirmwareVersion)
+		{
+			uFirmwareVersion = 0;
+			return SCAN_GetFirmwareVersion(this.ipBarcodeHandle, ref uFirmwareVersion);
+		}
+
+		internal Results GetHardwareVersionWrapper(byte[] cVersion)
+		{
+			return SCAN_GetHardwareVersion(this.ipBarcodeHandle, cVersion);
+		}
+
+		internal Results GetDeviceTimeWrapper(nint ipSystemTime)
+		{
+			return SCAN_GetDeviceTime(this.ipBarcodeHandle, ipSystemTime);
+		}
+
+		/// <summary>
+		/// Fills the 64-byte buffer that ipBuffer points to with the serial number as 8-bit text.
+		/// </summary>
+		internal Results GetSerialNumberWrapper(ref nint ipBuffer)
+		{
+			return SCAN_GetSerialNumberBytes(this.ipBarcodeHandle, ipBuffer, 64);
+		}
+
+		internal string ConvertIntPtrToStringUni(nint ipString)
+		{
+			return Marshal.PtrToStringUni(ipString);
+		}
+
+		/// <summary>
+		/// 8-bit text up to the first zero byte, or the whole array when there is none.
+		/// </summary>
+		internal string ConvertBytesToString(ref byte[] cBytes)
+		{
+			int nLength = Array.IndexOf(cBytes, (byte)0);
+			if (nLength < 0)
+			{
+				nLength = cBytes.Length;
+			}
+			return Encoding.ASCII.GetString(cBytes, 0, nLength);
+		}
 
 		/// <summary>
 		/// After the decoder signals, call this function to unmarshall the scanbuffer into a scandata object

@@ -48,4 +48,73 @@ namespace Symbol.Barcode2
 		PICKLIST_HARDWARE_RETICLE,
 		PICKLIST_SOFTWARE_RETICLE
 	};
+
+	/// <summary>
+	/// The runtime twins below carry the values of the design-time enums of the same names, less
+	/// their Default member; Design.Barcode2 converts between them by number.
+	/// </summary>
+	public enum AIM_TYPE
+	{
+		AIM_TYPE_TRIGGER = 0,
+		AIM_TYPE_TIMED_HOLD = 1,
+		AIM_TYPE_TIMED_RELEASE = 2,
+		AIM_TYPE_PRESS_AND_RELEASE = 3,
+		AIM_TYPE_PRESENTATION = 4
+	};
+
+	public enum AIM_MODE
+	{
+		AIM_MODE_NONE = 0,
+		AIM_MODE_DOT = 1,
+		AIM_MODE_SLAB = 2,
+		AIM_MODE_RETICLE = 3
+	};
+
+	/// <summary>
+	/// NARROW and WIDE are also the bits of the supported beam widths the driver reports.
+	/// </summary>
+	public enum BEAM_WIDTH
+	{
+		NORMAL = 0,
+		NARROW = 1,
+		WIDE = 2
+	};
+
+	public enum DBP_MODE
+	{
+		DBP_NORMAL = 0,
+		DBP_COMPOSITE = 1
+	};
+
+	public enum DPM_MODE
+	{
+		DPM_MODE_DISABLED = 0,
+		DPM_MODE_ENABLED = 1
+	};
+
+	public enum ILLUMINATION_MODE
+	{
+		ILLUMINATION_AUTO = 0,
+		ILLUMINATION_ALWAYS_OFF = 1,
+		ILLUMINATION_ALWAYS_ON = 2
+	};
+
+	public enum INVERSE1D_MODE
+	{
+		INVERSE_DISABLE = 0,
+		INVERSE_ENABLE = 1,
+		INVERSE_AUTO = 2
+	};
+
+	public enum FOCUS_MODE
+	{
+		FOCUS_MODE_FIXED = 0,
+		FOCUS_MODE_AUTO = 1
+	};
+
+	public enum FOCUS_POSITION
+	{
+		FOCUS_POSITION_FAR = 0,
+		FOCUS_POSITION_NEAR = 1
+	};
 }

@@ -108,4 +108,99 @@ namespace Symbol.Barcode2
 		MaximumLabel = 7905
 	};
 
+	/// <summary>
+	/// Same values as the design-time enums of the same names, without their Default.
+	/// </summary>
+	public enum CodeIdTypes
+	{
+		None = 0,
+		Symbol = 1,
+		AIM = 2
+	};
+
+	public enum CheckDigitCounts
+	{
+		One = 0,
+		Two = 1
+	};
+
+	public enum CheckDigitSchemes
+	{
+		Mod_11_10 = 0,
+		Mod_10_10 = 1
+	};
+
+	public struct I2OF5
+	{
+		public enum CheckDigitSchemes
+		{
+			None = 0,
+			USS,
+			OPCC
+		};
+	}
+
+	public enum BooklandFormat
+	{
+		ISBN_10 = 0,
+		ISBN_13 = 1
+	};
+
+	public enum COUPON_REPORT_MODES
+	{
+		OLD = 0,
+		NEW = 1,
+		BOTH = 2
+	};
+
+	/// <summary>
+	/// Decoder ids are single bytes, as DECODER_LIST carries them; the driver reports the id of a
+	/// label's symbology in SCAN_BUFFER.dwLabelType.
+	/// </summary>
+	public enum DecoderTypes
+	{
+		CODE39 = 1,
+		CODABAR = 2,
+		CODE128 = 3,
+		D2OF5 = 4,
+		I2OF5 = 5,
+		CODE93 = 6,
+		UPCA = 7,
+		UPCE0 = 8,
+		EAN8 = 9,
+		EAN13 = 10,
+		MSI = 11,
+		KOREAN_3OF5 = 12,
+		DOCCAP = 13
+	};
+
+	/// <summary>
+	/// Label type as the driver writes it; it holds a DecoderTypes id.
+	/// </summary>
+	internal enum LABELTYPE
+	{
+	};
+
+	/// <summary>
+	/// Sequential layout of the driver's decoder list: a count, then one id byte per decoder.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	internal struct DECODER_LIST
+	{
+		public STRUCT_INFO StructInfo;
+		public uint dwDecoderCount;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
+		public byte[] byList;
+	}
+
+	/// <summary>
+	/// Only the struct info and bText are used: dwUsed is 16.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	internal struct BUFFERED_READ_PARAMS
+	{
+		public STRUCT_INFO StructInfo;
+		public int bText;
+		public uint dwReserved;
+	}
 }

@@ -153,6 +153,9 @@ namespace Symbol.Barcode2
         E_SCN_RSMATTRIBINVALID   = unchecked((int)0xA000003a),
         E_SCN_INVALIDRESPONSE    = unchecked((int)0xA000003b),
         E_SCN_MISSING_CONFIG = unchecked((int)0xA000003c),
+        E_SCN_EVENTNOTSET = unchecked((int)0xA000003d),
+        E_SCN_DEVICEIOFAILED = unchecked((int)0xA000003e),
+        E_SCN_MAX_SCANERROR = unchecked((int)0xA000003f),
         /// <summary>
         /// Timeout and buffered-scan codes jump to 0x50, leaving room after the E_SCN range.
         /// </summary>
@@ -366,7 +369,7 @@ namespace Symbol.Barcode2
     /// <summary>
     /// Scan results are located by offsets into the shared buffer, not by pointers.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential)]       //* Specifies the physical layout of the members of each instance of this structure in memory
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]       //* Specifies the physical layout of the members of each instance of this structure in memory
     internal struct SCAN_BUFFER
     {
       internal STRUCT_INFO StructInfo;
@@ -427,4 +430,213 @@ namespace Symbol.Barcode2
 		ScanBufferNoEvent,
 		ScanPaused,
 	};
+
+    /// <summary>
+    /// Device kinds as Devices numbers them: connection, engine and the 1st to 3rd device of that
+    /// kind.
+    /// </summary>
+    public enum DEVICETYPES
+    {
+        UNKNOWN = 0,
+        FIRSTAVAILABLE = 1,
+        INTERNAL_LASER1, INTERNAL_LASER2, INTERNAL_LASER3,
+        INTERNAL_IMAGER1, INTERNAL_IMAGER2, INTERNAL_IMAGER3,
+        INTERNAL_CAMERA1, INTERNAL_CAMERA2, INTERNAL_CAMERA3,
+        SERIAL_LASER1, SERIAL_LASER2, SERIAL_LASER3,
+        SERIAL_IMAGER1, SERIAL_IMAGER2, SERIAL_IMAGER3,
+        SERIAL_CAMERA1, SERIAL_CAMERA2, SERIAL_CAMERA3,
+        BT_LASER1, BT_LASER2, BT_LASER3,
+        BT_IMAGER1, BT_IMAGER2, BT_IMAGER3,
+        BT_CAMERA1, BT_CAMERA2, BT_CAMERA3
+    }
+
+    /// <summary>
+    /// Status event types in SCAN_STATUS.dwEventType; none is 0, the value that ends the status
+    /// loop.
+    /// </summary>
+    public enum EventTypes
+    {
+        STATE_CHANGE = 1,
+        ERROR = 2,
+        ACTIVITY = 3,
+        IMAGE_CAPTURE = 4,
+        IMAGE_ERROR = 5,
+        SEQUENCE_START = 6,
+        SEQUENCE_CONTINUE = 7,
+        SEQUENCE_FAIL = 8,
+        SEQUENCE_ERROR = 9,
+        SEQUENCE_DUPLICATE = 10,
+        SEQUENCE_INVALID = 11,
+        BT_CONNECTION_STATE_CHANGE = 12,
+        ERROR_READ_BUFFER_FULL = 13
+    }
+
+    /// <summary>
+    /// Four bytes, as SCAN_STATUS marshals it.
+    /// </summary>
+    public enum DOCCAP_STATE : int
+    {
+        NOT_AVAILABLE = 0
+    }
+
+    /// <summary>
+    /// -1 no document capture, 0 version not known, 1 and 2 the versions.
+    /// </summary>
+    public enum DOCCAP_VERSION
+    {
+        DOCCAP_NONE = -1,
+        DOCCAP_NON_SPECIFIC = 0,
+        DOCCAP_1 = 1,
+        DOCCAP_2 = 2
+    }
+
+    /// <summary>
+    /// SCAN_BUFFER.dwAuxDataFormat.
+    /// </summary>
+    public enum AUX_FORMATS
+    {
+        NO_DATA = 0,
+        UNKNOWN = 1,
+        BARCODE_DATA = 2,
+        IMAGE_DATA = 3
+    }
+
+    /// <summary>
+    /// Bits of DEVICE_INFO.dwSupportedImageFormats.
+    /// </summary>
+    public enum ImageFormat
+    {
+        IMAGE_FORMAT_JPEG = 0x0001
+    }
+
+    public enum DPMCAPABLE
+    {
+        DPM_NOT_CAPABLE = 0,
+        DPM_CAPABLE = 1
+    }
+
+    public enum BUILDTYPE
+    {
+        RELEASE = 0,
+        DEBUG = 1
+    }
+
+    public enum BEEPPATTERN
+    {
+        ONE_SHORT_HIGH = 0,
+        TWO_SHORT_HIGH = 1,
+        THREE_SHORT_HIGH = 2,
+        ONE_LONG_LOW = 3
+    }
+
+    /// <summary>
+    /// EventModify actions of the kernel.
+    /// </summary>
+    internal enum EventAction
+    {
+        EVENT_PULSE = 1,
+        EVENT_RESET = 2,
+        EVENT_SET = 3
+    }
+
+    /// <summary>
+    /// Remote scanner attribute numbers, at offset 8 of the attribute block.
+    /// </summary>
+    public enum ATTRIB_NUMBER
+    {
+        MODEL_NUMBER = 1,
+        SERIAL_NUMBER = 2,
+        DATE_OF_MANUFACTURE = 3,
+        DATE_OF_SERVICE = 4,
+        BT_ADDR = 5,
+        BT_AUTHENTICATION = 6,
+        BT_ENCRYPTION = 7,
+        BT_PINCODE = 8,
+        RECONNECT_ATTEMPTS = 9,
+        BEEP_ON_RECON_ATTEMPT = 10,
+        HID_AUTO_RECON = 11,
+        BT_FRIENDLY_NAME = 12,
+        PIN_CODE_TYPE = 13,
+        BT_INQUIRY_MODE = 14,
+        MEMS_ENABLE = 15,
+        PROXIMITY_ENABLE = 16,
+        PROXIMITY_DISTANCE = 17,
+        PAGING_ENABLE = 18,
+        PAGING_BEEP_SEQ = 19,
+        LOW_BATTERY_IND_EN = 20,
+        SCAN_TRIG_WAKEUP_EN = 21,
+        BLUETOOTH_AUTO_RECON = 22,
+        LOW_BATTERY_IND_CYCLE = 23,
+        PAGING_ACTIVATE = 24,
+        FIRM_VERSION = 25,
+        DEVICE_CLASS = 26,
+        HARDWARE_VERSION = 27,
+        PREFERRED_WIRELESSHOST = 28,
+        SCANLINE_WIDTH = 29,
+        BT_DISCONNECT = 30,
+        BT_UNPAIR = 31,
+        EXCLUSIVE_CODE128_EN = 32,
+        PROXIMITY_CONTINUOUS_EN = 33,
+        GOOD_SCANS_DELAY = 34,
+        DISABLE_GOOD_DECODE_LED_BEEP = 35,
+        FORCE_PAIRING_SAVE = 36,
+        BATTERY_STATUS = 37,
+        BATTERY_CAPACITY = 38,
+        BATTERY_ID = 39
+    }
+
+    /// <summary>
+    /// Value types of remote scanner attributes, at offset 12 of the attribute block; UNTYPED asks
+    /// the driver for the real type.
+    /// </summary>
+    public enum ATTRIB_TYPE
+    {
+        UNTYPED = 0,
+        BYTE = 1,
+        CHAR = 2,
+        FLAG = 3,
+        USHORT = 4,
+        STRING = 5,
+        ARRAY = 6,
+        ACTION = 7
+    }
+
+    public enum ATTRIB_VALUE_TYPE
+    {
+        CURRENT = 0,
+        FACTORY_DEFAULT = 1,
+        CUSTOM_DEFAULT = 2
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct FEEDBACK_PARAMS
+    {
+        internal STRUCT_INFO StructInfo;
+        internal uint dwBeepTime;
+        internal uint dwBeepFrequency;
+        internal uint dwBeepPattern;
+        internal uint dwLedTime;
+        internal uint dwLedPattern;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+        internal string szWaveFile;
+    }
+
+    /// <summary>
+    /// What the scanner supports, as SCAN_GetDeviceInfo fills it; BOOLs are ints.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct DEVICE_INFO
+    {
+        internal STRUCT_INFO StructInfo;
+        internal uint dwSupportedBeamWidths;
+        internal int bAimMode;
+        internal int bDirection;
+        internal int bFeedback;
+        internal uint dwSupportedImageFormats;
+        internal RECT MaxImageRect;
+        internal uint dwDPMCapable;
+        internal int bViewfinder;
+        internal int bAdaptiveScanning;
+        internal int dwDocumentCapture;
+    }
 }

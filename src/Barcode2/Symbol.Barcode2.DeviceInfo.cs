@@ -3,7 +3,7 @@ namespace Symbol.Barcode2
 	/// <summary>
 	/// DeviceInfo Provides device support information.
   /// </summary>
-  public class DeviceInfo
+  public partial class DeviceInfo
   {		
 		/// <summary>
 		/// Rectangle with read-only edges; only library code can set them, through the internal
@@ -50,17 +50,6 @@ namespace Symbol.Barcode2
 
   	internal bool pbIsViewfinderSupported = false;
   	internal bool pbIsAdaptiveScanningSupported = false;
-    internal DOCCAP_VERSION pDocumentCapture;
-
-    /// <summary>
-    /// All values are read once, here. GetDeviceInfo writes straight into the internal fields of
-    /// this object.
-    /// </summary>
-    internal DeviceInfo(PInvokes PInvokes)
-    {
-      // retrieve data from the reader.
-			PInvokes.GetDeviceInfo(this);
-    }
 
     /// <summary>
     /// Hands out the stored array itself, so changes a caller makes show up in this object.
@@ -93,8 +82,5 @@ namespace Symbol.Barcode2
     
     public ImageFormat[] SupportedImageFormats
     {get {return pSupportedImageFormats;}}
-    
-    public DOCCAP_VERSION DocCapVersion
-    {get {return pDocumentCapture;}}
   }
 }
