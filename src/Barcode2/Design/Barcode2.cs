@@ -567,7 +567,7 @@ namespace Symbol.Barcode2.Design
             if (pConfig.DecoderParameters.KOREAN_3OF5 == DisabledEnabled.Enabled)
             {
                 pBarcode2.Config.Decoders.KOREAN_3OF5.Enabled = true;
-                pBarcode2.Config.Decoders.KOREAN_3OF5.Redundancy = pConfig.DecoderParameters.D2OF5Params.Redundancy;                
+                pBarcode2.Config.Decoders.KOREAN_3OF5.Redundancy = pConfig.DecoderParameters.KOREAN_3OF5Params.Redundancy;                
             }
             else if (pConfig.DecoderParameters.KOREAN_3OF5 == DisabledEnabled.Disabled)
             {
