@@ -16,7 +16,7 @@
  *       as [decoder id, length high, length low] + its bytes; blsMultiPart 1, dwNumRemaining the
  *       number of further parts, dwAuxDataFormat 2 (BARCODE_DATA).
  *   DOCCAP <data>@@<JPEG file>          DOCCAP FORM-7@@pages/form7.jpg
- *       document capture (the imager only supports DOCCAP): the text after the last "@@" names
+ *       document capture (only the imager supports DOCCAP): the text after the last "@@" names
  *       an image file (a relative name is taken from the label file's directory); aux data is
  *       [1 = JPEG, height high, height low, width high, width low] + the file's bytes, with the
  *       size from the JPEG's SOF marker; blsMultiPart 1, dwAuxDataFormat 3 (IMAGE_DATA). "||"
@@ -27,8 +27,16 @@
  * unknown name, or a symbology not enabled on the reading scanner, is consumed and skipped.
  * Labels longer than the buffer (nSize units) end the read with E_SCN_BUFFERTOOSMALL.
  *
+ * While buffering (not paused), labels are read even with no read pending: the pending read takes
+ * the oldest, the rest wait in a queue of 16; a line that finds the queue full stays in the file
+ * and queues one ERROR_READ_BUFFER_FULL status event. Status events (SCAN_Ioctl IOCTL_WAIT_EVENT)
+ * are STATE_CHANGEs: IDLE on enable, WAITING when a read is submitted, READY when a label is read
+ * while buffering, IDLE when a read ends otherwise; the wait fails once the scanner is disabled.
+ *
  * Buffers handed out (SCAN_AllocateBuffer_W, buffered labels, stub_alloc) lie below 2 GB, as the
- * library reads their addresses as 32 bits: each is its own mmap placed at a low address. */
+ * library reads their addresses as 32 bits: each is its own mmap placed at a low address. A
+ * scanner's parameters start from zeros (all supported decoders enabled) when it is opened while
+ * no other handle has it open. */
 #define _GNU_SOURCE
 #include <errno.h>
 #include <stddef.h>

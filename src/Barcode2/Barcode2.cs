@@ -1689,10 +1689,6 @@ namespace Symbol.Barcode2
                             pReadingState = ScanState.None;
                         }
                         pbIsScanPending = false;
-                        if (m_hBufferedScanStopWait != null)
-                        {
-                            m_hBufferedScanStopWait.Set();
-                        }
                         break;
 
                     // The read is cancelled only if one may be outstanding, that is, when not
@@ -1812,6 +1808,12 @@ namespace Symbol.Barcode2
             }
             pbIsScanPending = false;
             pBufferedScanThreadRunning = false;
+            // ScanBufferStop returns only now, once the events are closed and the thread counts as
+            // stopped, so a new buffered scan cannot meet this one's events.
+            if (m_hBufferedScanStopWait != null)
+            {
+                m_hBufferedScanStopWait.Set();
+            }
             if (ipBuffScanDisposeWaitEvent != IntPtr.Zero)
             {
                 PInvokes.SetEvent(ipBuffScanDisposeWaitEvent);
