@@ -97,15 +97,15 @@ static const device_desc devices[DEVICE_COUNT] = {
     [DEVICE_IMAGER] = {
         "STUB-IMG-100", "5f1c2a7e-0b3d-4c61-9e2a-7d4b8c0f1a23", 1,
         /* 0x0312: high byte 0x03 starts in the ASCII case and stays there, so FirmwareVersion is
-         * the five control characters "\u0003\u0006\u0002\u0004\u0008". */
+         * the six control characters "\u0003\u0006\u000C\u0002\u0004\u0008". */
         0x0312, { 3, 2 },
         { { 0, 0 }, 0, 1, 0, 0, 1, { 0, 0, 1280, 960 }, 1, 1, 0, 0 },
         NULL },
     [DEVICE_LASER] = {
         LASER_MODEL, LASER_SERIAL, 0,
-        /* 0xE861: high byte 0xE8 starts in the numeric case and both bytes keep their top bits
-         * set, so each nibble reads as a digit: FirmwareVersion is "80124". */
-        0xE861, { 2, 1 },
+        /* 0xF261: high byte 0xF2 starts in the numeric case and both bytes keep their top bits
+         * set, so each nibble reads as a digit: FirmwareVersion is "248124". */
+        0xF261, { 2, 1 },
         { { 0, 0 }, 3, 0, 1, 1, 0, { 0, 0, 0, 0 }, 0, 0, 1, -1 },
         laser_attrs },
 };

@@ -36,10 +36,13 @@ namespace Symbol.Barcode2.Tests
 				// The driver reports 0; document capture is supported, so it reads as version 1.
 				Assert.Equal(DOCCAP_VERSION.DOCCAP_1, info.DocCapVersion);
 				Assert.Equal("3.2", info.HardwareVersion);
-				// Firmware 0x0312: every character read through the ASCII branch.
-				Assert.Equal("\u0003\u0006\u0002\u0004\u0008", info.FirmwareVersion);
+				// Firmware 0x0312: all six characters read through the ASCII branch.
+				Assert.Equal("\u0003\u0006\u000C\u0002\u0004\u0008", info.FirmwareVersion);
 				Assert.Equal("5f1c2a7e-0b3d-4c61-9e2a-7d4b8c0f1a23", info.SerialNumber);
-				Assert.True(Math.Abs((info.DeviceTime - DateTime.Now).TotalSeconds) < 5);
+				// The device's own clock, which counts whole milliseconds.
+				DateTime deviceTime = info.DeviceTime;
+				Assert.True(Math.Abs((deviceTime - DateTime.Now).TotalSeconds) < 5);
+				Assert.Equal(0, deviceTime.Ticks % TimeSpan.TicksPerMillisecond);
 			}
 		}
 
@@ -57,8 +60,8 @@ namespace Symbol.Barcode2.Tests
 				Assert.Equal(DPMCAPABLE.DPM_NOT_CAPABLE, info.DPMCapable);
 				Assert.Equal(DOCCAP_VERSION.DOCCAP_NONE, info.DocCapVersion);
 				Assert.Equal("2.1", info.HardwareVersion);
-				// Firmware 0xE861: every character read through the numeric branch.
-				Assert.Equal("80124", info.FirmwareVersion);
+				// Firmware 0xF261: all six characters read through the numeric branch.
+				Assert.Equal("248124", info.FirmwareVersion);
 				// SCAN_GetSerialNumber is refused; the 64-byte form answers.
 				Assert.Equal("BTL0471123", info.SerialNumber);
 			}

@@ -71,8 +71,8 @@ namespace Symbol.Barcode2
             UInt32 u_ifirmwareVer = 0;
             pFirmwareVersion = "";
             Results iResult = PInvokes.GetFirmwareVersion(out u_ifirmwareVer);
-            // Only a result of 0 decodes the version. The four listed failures return false; any
-            // other result returns true with the empty string set above.
+            // Only a result of 0 decodes the version. The four listed failures return false and
+            // leave the field null; any other result returns true with the empty string set above.
             if ((int)iResult == 0)
             {
                 /* Firmware version has 6 nibbles.	There can be 3 ASCII or 3 decimal
@@ -89,10 +89,10 @@ namespace Symbol.Barcode2
                 // The first character is taken as ASCII when the top nibble of the high byte is
                 // 0x0 or 0x7.
                 IsAscii = ((iFirmwareVersHigh & 0xF0) == 0x00) | ((iFirmwareVersHigh & 0xF0) == 0x70);
-                //For the rest of the 5 digits...
+                //For each of the 6 digits...
                 //if MSB is 0 then it is ASCII only.
                 //if MSB is 1 then it is a combination of ASCII and Numeric or Numeric Only, need to check further
-                for (i = 1; i < 6; i++)
+                for (i = 0; i < 6; i++)
                 {
                     if (IsAscii)
                     {
@@ -150,6 +150,8 @@ namespace Symbol.Barcode2
               (iResult == Results.E_SCN_ALREADYINUSE) ||
               (iResult == Results.E_SCN_DEVICEFAILURE))
             {
+                // Cleared again, so the next read of FirmwareVersion asks the device once more.
+                pFirmwareVersion = null;
                 return false;
             }
           
@@ -199,7 +201,7 @@ namespace Symbol.Barcode2
             get
             {
                 GetDeviceTime();
-                return DateTime.Now;
+                return PInvokes.pDeviceTime.ToDateTime();
             }
         }
 
@@ -207,7 +209,16 @@ namespace Symbol.Barcode2
         {
             System.Runtime.InteropServices.GCHandle gch;
             gch = System.Runtime.InteropServices.GCHandle.Alloc(PInvokes.pDeviceTime, System.Runtime.InteropServices.GCHandleType.Pinned);
-            PInvokes.GetDeviceTimeWrapper(gch.AddrOfPinnedObject());
+            try
+            {
+                PInvokes.GetDeviceTimeWrapper(gch.AddrOfPinnedObject());
+                // The handle pins a boxed copy of the struct; the time the driver wrote is copied back.
+                PInvokes.pDeviceTime = (SYSTEMTIME)gch.Target;
+            }
+            finally
+            {
+                gch.Free();
+            }
         }
 
         /// <summary>
@@ -271,6 +282,7 @@ namespace Symbol.Barcode2
                     pSerialNumber = PInvokes.ConvertBytesToString(ref pBytes);
                     bGotUUIDSerialNumber = true;
                 }
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pxBytes);
             }
             return bGotUUIDSerialNumber;
         }
