@@ -52,13 +52,16 @@ namespace Symbol.Barcode2.Tests
 			using (Barcode2 scanner = new Barcode2())
 			{
 				Assert.Equal(Results.SUCCESS, scanner.ScanBufferStart());
+				Assert.Equal(Results.E_SCN_READPENDING, scanner.ScanBufferStart());
 				for (int i = 1; i <= 4; i++)
 					Labels.Add("CODE39 G" + i);
 				Assert.True(Labels.PumpUntil(() => scanner.ScanBufferCount() == 4));
 				scanner.Config.MaxScanDataCollection = 0;
 				Assert.Null(scanner.GetScannedData());
 				scanner.Config.MaxScanDataCollection = 1;
-				Assert.Equal(new[] { "G1" }, scanner.GetScannedData().Select(d => d.Text).ToArray());
+				ScanDataCollection first = scanner.GetScannedData();
+				Assert.Equal(new[] { "G1" }, first.Select(d => d.Text).ToArray());
+				Assert.Same(first.GetFirst, first.Current);
 				Assert.True(Labels.PumpUntil(() => scanner.ScanBufferCount() == 3));
 				scanner.Config.MaxScanDataCollection = -1;
 				List<string> rest = new List<string>();

@@ -253,6 +253,8 @@ namespace Symbol.Barcode2
             // here when a handler is added later.
             if (!pbIsStatusThreadRunning && PrivateOnStatus != null)
             {
+                // Set before the thread runs, so a second call cannot start another one.
+                pbIsStatusThreadRunning = true;
                 new Thread(new ThreadStart(StatusThread)).Start();
             }
         }
@@ -754,7 +756,8 @@ namespace Symbol.Barcode2
         /// </summary>
         public Results ScanBufferStart()
         {
-            if ((pReadingState == ScanState.None) || (pReadingState == ScanState.ScanBufferNoEvent))
+            // A buffered scan already running without handlers is not started a second time.
+            if ((pReadingState == ScanState.None) || ((pReadingState == ScanState.ScanBufferNoEvent) && !pBufferedScanThreadRunning))
             {
                 Enable();
                 pConfig.SetAllParameters();
@@ -1126,7 +1129,7 @@ namespace Symbol.Barcode2
                 catch (Exception exHandle)
                 {
                     xExceptionType = exHandle.GetType();
-                    if (xExceptionType.FullName != "System.ObjectDisposedException")
+                    if ((exHandle == exDisposed) || (xExceptionType.FullName != "System.ObjectDisposedException"))
                     {
                         throw exDisposed;
                     }
@@ -1533,8 +1536,8 @@ namespace Symbol.Barcode2
                 m_hBufferedScanStartWait.Set();
             }
 
-            // Runs until a stop clears pBufferedScanThread. Failures inside the loop either return
-            // directly or throw on this worker thread.
+            // Runs until a stop clears pBufferedScanThread. A failure inside the loop ends the
+            // thread as the start failures do: state None, events closed, waiters released.
             while (pBufferedScanThread)
             {
                 // While paused no new read is submitted. The read event was reset at pause, so
@@ -1552,7 +1555,17 @@ namespace Symbol.Barcode2
                             pReadingState = ScanState.None;
                         }
                         CleanupBufferThreadEvents();
-                        throw new OperationFailureException("SCAN_ReadLabelEvent_W: " + Resource.GetString(iResult.ToString()), iResult);
+                        pbIsScanPending = false;
+                        if (m_hBufferedScanStopWait != null)
+                        {
+                            m_hBufferedScanStopWait.Set();
+                        }
+                        if (ipBuffScanDisposeWaitEvent != IntPtr.Zero)
+                        {
+                            PInvokes.SetEvent(ipBuffScanDisposeWaitEvent);
+                        }
+                        pBufferedScanThreadRunning = false;
+                        return;
                     }
                 }
 
@@ -1586,7 +1599,17 @@ namespace Symbol.Barcode2
                                     pReadingState = ScanState.None;
                                 }
                                 CleanupBufferThreadEvents();
-                                throw new OperationFailureException("SCAN_GetBufferedReads: " + Resource.GetString(iResult.ToString()), iResult);
+                                pbIsScanPending = false;
+                                if (m_hBufferedScanStopWait != null)
+                                {
+                                    m_hBufferedScanStopWait.Set();
+                                }
+                                if (ipBuffScanDisposeWaitEvent != IntPtr.Zero)
+                                {
+                                    PInvokes.SetEvent(ipBuffScanDisposeWaitEvent);
+                                }
+                                pBufferedScanThreadRunning = false;
+                                return;
                             }
                             if (uLabelCount > 0)
                             {
@@ -1598,7 +1621,24 @@ namespace Symbol.Barcode2
                                 }
                                 if (uLabelCount != 0)
                                 {
-                                    GetPendingScans(ref GlobalScanCollection, uBufferSize, uLabelCount);
+                                    try
+                                    {
+                                        GetPendingScans(ref GlobalScanCollection, uBufferSize, uLabelCount);
+                                    }
+                                    catch (OperationFailureException)
+                                    {
+                                        pbIsScanPending = false;
+                                        if (m_hBufferedScanStopWait != null)
+                                        {
+                                            m_hBufferedScanStopWait.Set();
+                                        }
+                                        if (ipBuffScanDisposeWaitEvent != IntPtr.Zero)
+                                        {
+                                            PInvokes.SetEvent(ipBuffScanDisposeWaitEvent);
+                                        }
+                                        pBufferedScanThreadRunning = false;
+                                        return;
+                                    }
                                 }
                             }
                             // With no handlers the labels stay in GlobalScanCollection for
@@ -1845,8 +1885,7 @@ namespace Symbol.Barcode2
         /// </summary>
         private void StatusThread()
         {
-            // Set inside the thread, so StartStatusThread may see it as false until the new thread
-            // has run this line.
+            // Already set by StartStatusThread before this thread was started.
             pbIsStatusThreadRunning = true;
             EventTypes xEventType = EventTypes.STATE_CHANGE;
             States xState = States.BT_CONNECTION_STATE_CONNECTED;

@@ -70,9 +70,17 @@ namespace Symbol.Barcode2
       get { return _items[0]; }
     }
 
+    /// <summary>
+    /// The first item, or null when the collection is empty.
+    /// </summary>
     public ScanData Current
     {
-      get { return GetEnumerator().Current; }
+      get
+      {
+        IEnumerator<ScanData> xEnumerator = GetEnumerator();
+        xEnumerator.MoveNext();
+        return xEnumerator.Current;
+      }
     }
   }
 }
