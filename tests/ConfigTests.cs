@@ -110,7 +110,16 @@ namespace Symbol.Barcode2.Tests
 			component.Config.ReaderParameters.ReaderSpecific.ImagerSpecific.BeamTimer = 2500;
 			List<string> texts = new List<string>();
 			List<StatusData> states = new List<StatusData>();
-			component.OnScan += delegate (ScanDataCollection collection) { texts.Add(collection.First().Text); };
+			List<object> escaped = new List<object>();
+			System.UnhandledExceptionEventHandler record = (sender, e) => escaped.Add(e.ExceptionObject);
+			System.AppDomain.CurrentDomain.UnhandledException += record;
+			// The subscriber turns the scanner off itself after the second label.
+			component.OnScan += delegate (ScanDataCollection collection)
+			{
+				texts.Add(collection.First().Text);
+				if (texts.Count == 2)
+					component.EnableScanner = false;
+			};
 			component.OnStatus += delegate (StatusData status) { states.Add(status); };
 
 			component.EnableScanner = true;
@@ -123,8 +132,10 @@ namespace Symbol.Barcode2.Tests
 			Assert.True(Labels.PumpUntil(() => texts.Count == 2));
 			Assert.Equal(new[] { "FIRST", "SECOND" }, texts);
 			Assert.Contains(states, s => s.State == States.WAITING);
-
-			component.EnableScanner = false;
+			// Nothing escapes on the reading thread once the subscriber has closed the reader.
+			Labels.PumpUntil(() => escaped.Count > 0, 500);
+			System.AppDomain.CurrentDomain.UnhandledException -= record;
+			Assert.Empty(escaped);
 			Assert.Null(component.GetBarcode2());
 			Assert.Throws<System.ObjectDisposedException>(() => scanner.Enable());
 			using (Barcode2 other = new Barcode2(DEVICETYPES.INTERNAL_IMAGER1))
@@ -132,6 +143,17 @@ namespace Symbol.Barcode2.Tests
 				other.Config.Decoders.CODE93.Enabled = true;
 				other.Enable();
 			}
+		}
+
+		[Fact]
+		public void DisposingTheDesignComponentClosesItsReader()
+		{
+			DesignBarcode2 component = new DesignBarcode2();
+			component.EnableScanner = true;
+			Barcode2 scanner = component.GetBarcode2();
+			component.Dispose();
+			Assert.False(scanner.IsEnabled);
+			Assert.Null(component.GetBarcode2());
 		}
 
 		[Fact]

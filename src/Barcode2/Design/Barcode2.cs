@@ -172,8 +172,9 @@ namespace Symbol.Barcode2.Design
                 pOnScan(scanDataCollection);
             // Requests the next read once the subscribers have returned, which keeps the scanner
             // reading continuously. Subscribers always see the current data before the next read
-            // is queued.
-            pBarcode2.Scan();
+            // is queued. A subscriber that disabled the scanner has already closed the reader.
+            if (pBarcode2 != null)
+                pBarcode2.Scan();
         }
 
         /// <summary>
@@ -188,6 +189,18 @@ namespace Symbol.Barcode2.Design
                 pBarcode2.Dispose();
                 pBarcode2 = null;
             }
+        }
+
+        /// <summary>
+        /// Closes the reader when the owner (a form) disposes the component.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Disable();
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
