@@ -97,6 +97,7 @@ namespace Symbol
 
                 if (salResult != Results.SUCCESS && salResult != Results.E_SCN_BUFFERTOOSMALL)
                 {
+                    Marshal.FreeHGlobal(ptrAttribStruct);
                     throw new OperationFailureException("SCAN_RSMGetAttribute: " + Resource.GetString(salResult.ToString()), salResult);
                 }
 
@@ -134,6 +135,8 @@ namespace Symbol
                     salResult = (Results)SCAN_RSMGetAttribute(iphScanner, AttribValueType, ptrAttribStruct);
                     if (salResult != Results.SUCCESS)
                     {
+                        Marshal.FreeHGlobal(ptrAttribValue);
+                        Marshal.FreeHGlobal(ptrAttribStruct);
                         throw new OperationFailureException("SCAN_RSMGetAttribute: " + Resource.GetString(salResult.ToString()), salResult);
                     }
 
@@ -172,6 +175,7 @@ namespace Symbol
                 }
                 else
                 {
+                    Marshal.FreeHGlobal(ptrAttribStruct);
                     throw new OperationFailureException("SCAN_RSMGetAttribute: " + Resource.GetString(salResult.ToString()), salResult);
                 }
 
@@ -263,6 +267,8 @@ namespace Symbol
 
                 if (salResult != Results.SUCCESS)
                 {
+                    Marshal.FreeHGlobal(ptrAttribValue);
+                    Marshal.FreeHGlobal(ptrAttribStruct);
                     throw new OperationFailureException("SCAN_RSMSetAttribute: " + Resource.GetString(salResult.ToString()), salResult);
                 }
 

@@ -220,11 +220,11 @@ namespace Symbol.Barcode2
 			{
 				System.Runtime.InteropServices.Marshal.WriteByte(ipTriggerState,i,(byte)0);
 			}
-			// The state is passed through native memory as a DWORD. If the call fails, the
-			// exception is thrown before this memory is freed.
+			// The state is passed through native memory as a DWORD, freed also when the call fails.
 			Results res= SCAN_GetSoftTrigger(this.ipBarcodeHandle, ipTriggerState);
 			if(res!=0)
 			{
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(ipTriggerState);
 				throw new OperationFailureException("SCAN_GetSoftTrigger: "+this.Resource.GetString(res.ToString()),res);
 				
 			}
@@ -559,7 +559,7 @@ namespace Symbol.Barcode2
 		static extern Results SCAN_GetSerialNumberBytes(nint hReader, nint lpBuffer, uint dwSize);
 
 		/// <summary>
-		/// Pinned by DeviceInfo while the driver writes the device time into it.
+		/// Holds the device time that DeviceInfo last read from the driver.
 		/// </summary>
 		internal SYSTEMTIME pDeviceTime = new SYSTEMTIME();
 
@@ -706,9 +706,9 @@ namespace Symbol.Barcode2
 				{				
 					scandata.m_ReaderDataType = ScanDataFormats.Binary;
 
-					// The byte array is reused across scans and cleared rather than reallocated.
-					// Its size is set only on first use, from the buffer size of that first scan.
-					if(scandata.m_ScanBytes == null)
+					// The byte array is reused across scans and cleared rather than reallocated,
+					// unless this scan's buffer size is larger than the array.
+					if(scandata.m_ScanBytes == null || scandata.m_ScanBytes.Length < scandata.m_nBufferSize)
 					{
 						scandata.m_ScanBytes = new byte[scandata.m_nBufferSize];
 					}
@@ -863,6 +863,10 @@ namespace Symbol.Barcode2
 					scandata.m_AuxiliaryData.m_ImageFormat = Config.DecodersClass.DOCCAPClass.ImageFormat.IMAGE_FORMAT_JPEG;
 					scandata.m_AuxiliaryData.m_nImageHeight = 0;
 					scandata.m_AuxiliaryData.m_nImageWidth = 0;
+					if(scandata.m_AuxiliaryData.m_Bitmap != null)
+					{
+						scandata.m_AuxiliaryData.m_Bitmap.Dispose();
+					}
 					scandata.m_AuxiliaryData.m_Bitmap = null;
 					scandata.m_AuxiliaryData.m_uAuxLength = 0;
 				}

@@ -178,6 +178,7 @@ namespace Symbol.Barcode2
 		internal ScanData(ScanDataFormats ReaderDataType, ReaderDataLengths nBufferSize)
 		{
 			m_nBufferSize = (int)nBufferSize;
+			m_ReaderDataType = ReaderDataType;
 			
 			m_AuxiliaryData = new AuxiliaryData(true);
     }
@@ -185,6 +186,7 @@ namespace Symbol.Barcode2
 		internal ScanData(ScanDataFormats ReaderDataType, int nBufferSize)
 		{
 			m_nBufferSize = nBufferSize;
+			m_ReaderDataType = ReaderDataType;
       // The auxiliary part is in text mode only when the reader data is text. This sets which of
       // its Text or RawData will throw.
       m_AuxiliaryData = new AuxiliaryData((bool)(ScanDataFormats.Text == ReaderDataType));
@@ -415,6 +417,12 @@ namespace Symbol.Barcode2
 		{
 			if(IsAllocated)
 			{
+			}
+			// The bitmap is released here as in Reset; the finalizer leaves it to its own.
+			if(disposing && m_AuxiliaryData.m_Bitmap != null)
+			{
+				m_AuxiliaryData.m_Bitmap.Dispose();
+				m_AuxiliaryData.m_Bitmap = null;
 			}
 			m_bDisposed = true;
 		}
