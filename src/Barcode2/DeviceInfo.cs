@@ -212,7 +212,8 @@ namespace Symbol.Barcode2
             try
             {
                 PInvokes.GetDeviceTimeWrapper(gch.AddrOfPinnedObject());
-                // The handle pins a boxed copy of the struct; the time the driver wrote is copied back.
+                // The handle pins a boxed copy of the struct, so the time the driver wrote is copied
+                // back from it.
                 PInvokes.pDeviceTime = (SYSTEMTIME)gch.Target;
             }
             finally

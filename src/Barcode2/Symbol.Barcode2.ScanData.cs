@@ -418,7 +418,8 @@ namespace Symbol.Barcode2
 			if(IsAllocated)
 			{
 			}
-			// The bitmap is released here as in Reset; the finalizer leaves it to its own.
+			// Dispose releases the bitmap as Reset does; from the finalizer the bitmap is left to
+			// its own finalizer.
 			if(disposing && m_AuxiliaryData.m_Bitmap != null)
 			{
 				m_AuxiliaryData.m_Bitmap.Dispose();
